@@ -145,6 +145,15 @@ public static class Program {
 		pod.parking3 = Add("Spot3", shown: false);
 		pod.parking4 = Add("Spot4", shown: false);
 
+		CameraTarget view = camera.AddComponent<CameraTarget>();
+		view.parkingView = Add("ParkingView").transform;
+		view.shelfView = Add("Shelf").transform;
+		view.shelf2View = Add("Shelf2").transform;
+		view.shelf3View = Add("Shelf3").transform;
+		view.cashCounterView = Host.Find("Parkingcashcounter").transform;
+		view.carView = view.crashView = car.transform;
+		view.target = start.pizzaWalkChar.transform;
+
 		Host.Frame(FrameTime);
 	}
 
