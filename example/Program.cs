@@ -134,6 +134,7 @@ public static class Program {
 		time.controls = Add("DiggerControls", shown: false);
 		time.fixCrane = Solid("FixCrane");
 		time.fixAnim = Animated("FixAnim");
+		time.mycrane = Add("Crane", shown: false);
 		time.buttonPaused = Solid("Pause", "pause");
 		time.buttonPaused.GetComponent<BoxCollider>().enabled = false;
 		Add("Cash", "cash").AddComponent<MeshRenderer>().enabled = false;

@@ -132,4 +132,11 @@ public class TimeController : MonoBehaviour
 		yield return new WaitForSeconds(t);
 		GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
 	}
+
+	IEnumerator fixcran()
+	{
+		// Waits for the repair animation, then shows the repaired crane.
+		yield return new WaitForSeconds(1.5f);
+		mycrane.SetActive(true);
+	}
 }
