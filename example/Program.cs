@@ -46,7 +46,7 @@ public static class Program {
 
 	static TextMesh Text(string name) => Add(name).AddComponent<TextMesh>();
 
-	static GameObject Bay(string name, float facing) {
+	static GameObject BayReference(string name, float facing) {
 		GameObject o = Solid(name, "parkref");
 		o.transform.position.z = 5;
 		o.transform.rotation = Quaternion.LookRotation(new Vector3(facing, 0, 1));
@@ -96,10 +96,10 @@ public static class Program {
 		heicalcollision drive = car.AddComponent<heicalcollision>();
 		checklist.car = drive.car = car;
 		checklist.gamecontroll = drive.gamecontrol = Add("GameControls");
-		drive.parkingRef = Bay("ParkingRef", 1);
-		drive.parkingRef2 = Bay("ParkingRef2", 2);
-		drive.parkingRef3 = Bay("ParkingRef3", 3);
-		drive.cashcounterref = Bay("CashCounterRef", 4);
+		drive.parkingRef = BayReference("ParkingRef", 1);
+		drive.parkingRef2 = BayReference("ParkingRef2", 2);
+		drive.parkingRef3 = BayReference("ParkingRef3", 3);
+		drive.cashcounterref = BayReference("CashCounterRef", 4);
 		drive.carperson = Animated("Passenger");
 		drive.cashperson = Animated("Cashier");
 		drive.playerLife = new[] { Add("Life1"), Add("Life2"), Add("Life3") };
@@ -162,9 +162,10 @@ public static class Program {
 	public static void Play(string line) {
 		string[] words = line.Trim().Split(' ', 2);
 		string command = words[0], argument = words.Length > 1 ? words[1].Trim() : "";
-		GameObject target = Host.Find(argument);
+		GameObject target = Host.Find(argument), car = Host.Find("Car");
 		if (command == "wait") {
-			for (int frames = (int)Math.Round(float.Parse(argument, CultureInfo.InvariantCulture) / FrameTime); frames > 0; frames--)
+			float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds);
+			for (int frames = (int)Math.Round(seconds / FrameTime); frames > 0; frames--)
 				Host.Frame(FrameTime);
 			return;
 		}
@@ -180,9 +181,9 @@ public static class Program {
 			Input.mouseButtonDown = true;
 		} else if (command == "hit") {
 			Collision collision = new Collision { collider = target.GetComponent<Collider>() };
-			Host.Find("Car").SendMessageUpwards("OnCollisionEnter", collision);
-			Host.Find("Car").SendMessageUpwards("OnCollisionExit", collision);
-		} else Host.Find("Car").SendMessageUpwards(command == "enter" ? "OnTriggerEnter" : "OnTriggerExit", target.GetComponent<Collider>());
+			car.SendMessageUpwards("OnCollisionEnter", collision);
+			car.SendMessageUpwards("OnCollisionExit", collision);
+		} else car.SendMessageUpwards(command == "enter" ? "OnTriggerEnter" : "OnTriggerExit", target.GetComponent<Collider>());
 		Host.Frame(FrameTime);
 	}
 }
