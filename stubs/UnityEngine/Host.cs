@@ -39,12 +39,13 @@ namespace UnityEngine {
 			running = true;
 			Time.deltaTime = seconds * Time.timeScale;
 			clock += Time.deltaTime;
-			foreach (MonoBehaviour script in Scripts())
+			List<MonoBehaviour> scripts = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+			foreach (MonoBehaviour script in scripts)
 				if (Live(script) && !script.started) {
 					script.started = true;
 					Send(script, "Start", null);
 				}
-			foreach (MonoBehaviour script in Scripts())
+			foreach (MonoBehaviour script in scripts)
 				if (Live(script) && script.started) Send(script, "Update", null);
 			// A coroutine goes on while its component is disabled, and stops with its object.
 			foreach (Routine routine in routines.ToArray())
@@ -64,8 +65,6 @@ namespace UnityEngine {
 				levelToLoad = -1;
 			}
 		}
-
-		static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 
 		static bool Live(MonoBehaviour script) => script.enabled && script.gameObject.activeSelf;
 
