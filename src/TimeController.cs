@@ -68,6 +68,8 @@ public class TimeController : MonoBehaviour
 		{
 			if(Application.platform == RuntimePlatform.Android)
 			{
+				// Time scale outlives the scene, so a pause or a dialog must not freeze the next one.
+				Time.timeScale = 1;
 				Application.LoadLevel(2);
 			}
 		}

@@ -258,7 +258,7 @@ IEnumerator enim(){
 		Debug.Log("Bus Takra with Cone " + col.collider.name +"jjj"+ col.collider.tag);
 		
 		// Ground, markers, the hummer, the hurdle stand and bay references cost no life.
-		// isCollided ignores further hits until a non-ground contact ends.
+		// isCollided ignores every hit after the last life.
 		if (col.collider.tag != "ground" && col.collider.tag != "destination" && col.collider.tag!="hummer" && col.collider.tag !="hurdlestand" && col.collider.tag!="parkref" && !isCollided)
 		{
 
@@ -420,7 +420,8 @@ IEnumerator enim(){
 	void OnCollisionExit(Collision col) 
 	{
 		
-		if(col.collider.tag != "ground")
+		// The last life's guard stays, so the failure sequence starts only once.
+		if(col.collider.tag != "ground" && lifeCount > 1)
 		{
 			isCollided = false;
 		}

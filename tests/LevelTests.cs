@@ -127,9 +127,11 @@ public class LevelTests {
 	[Fact]
 	public void TheBackKeyLoadsLevelTwo() {
 		Started();
-		Play("key Escape");
+		Play("click Pause", "key Escape");
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(1, Count("loading level 2"));
+		// The pause's frozen time must not carry into the loaded level.
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
