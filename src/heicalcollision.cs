@@ -93,9 +93,9 @@ public class heicalcollision : MonoBehaviour {
 	{
 
 
-	// Starts a new enim every frame while the flag stays set.
+	// Starts a new showSuccess every frame while the flag stays set.
 	if(TimeController.levelCompl){
-		StartCoroutine("enim");
+		StartCoroutine("showSuccess");
 	}
 		
 		
@@ -235,7 +235,7 @@ public class heicalcollision : MonoBehaviour {
 	
 	
 	
-IEnumerator enim(){
+IEnumerator showSuccess(){
 	
 	yield return new WaitForSeconds (3f);
 	

@@ -5,7 +5,7 @@ public class pizaboywalk : MonoBehaviour {
 	public GameObject gamecontrols;
 	// Use this for initialization
 	void Start () {
-		this.StartCoroutine ("abc");
+		this.StartCoroutine ("endWalk");
 	}
 	
 	// Update is called once per frame
@@ -13,7 +13,7 @@ public class pizaboywalk : MonoBehaviour {
 	
 	}
 	
-	IEnumerator abc()
+	IEnumerator endWalk()
 	{
 		yield return new WaitForSeconds (30f);
 		// Destroy takes effect at the end of the frame, so the lines after it still run.
